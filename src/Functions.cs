@@ -217,6 +217,7 @@ public class Functions
             xtw.WriteString(dr1[4].ToString());
             xtw.WriteEndElement();
             xtw.WriteEndElement();
+            i = i + 1;
         }
         dr1.Close();
         conn.Close();

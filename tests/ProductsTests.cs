@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using System.Linq;
 using Xunit;
 
@@ -70,6 +71,13 @@ public class ProductsTests
 
         Assert.Equal("3", f.GetProductsTotal(lang, "1", 2));
         Assert.Equal("2", f.GetProductsTotal(lang, "tb_Products.C_ID", 3));
+    }
+
+    [Fact]
+    public void Selectall1RefusesAnOrderThatIsNoColumn()
+    {
+        var e = Assert.Throws<SqlException>(() => f.SP_Products_Selectall1(lang, "1", "1", 2, "P_Name;DELETE"));
+        Assert.Contains("\"p_name;delete\" does not exist", e.Message);
     }
 
     [Fact]
