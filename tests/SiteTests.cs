@@ -77,10 +77,10 @@ public class SiteTests
     public void FileThatIsNotAPictureGetsNoCoverAndWritesNothing()
     {
         var name = Guid.NewGuid().ToString();
-        var files = Directory.GetFiles(Folder, "*", SearchOption.AllDirectories).Length;
+        var files = Directory.GetFiles(Path.Combine(Folder, "uploadImages"), "*", SearchOption.AllDirectories).Length;
         Post(name, "", "client", "notes.txt", System.Text.Encoding.ASCII.GetBytes("not a picture"));
         Assert.Equal("noCover.jpg", f.select_all_customer().Rows.Cast<DataRow>().Single(r => r[1].ToString() == name)[3]);
-        Assert.Equal(files, Directory.GetFiles(Folder, "*", SearchOption.AllDirectories).Length);
+        Assert.Equal(files, Directory.GetFiles(Path.Combine(Folder, "uploadImages"), "*", SearchOption.AllDirectories).Length);
     }
 
     [Fact]

@@ -57,7 +57,7 @@ class Session
                     else if (type == 0x10)
                         Send(LoginReply());
                     else if (type == 0x01)
-                        Send(Execute(Encoding.Unicode.GetString(message, Headers(message), message.Length - Headers(message)), new List<object>(), false));
+                        Send(Execute(SeparateNumbers(Encoding.Unicode.GetString(message, Headers(message), message.Length - Headers(message))), new List<object>(), false));
                     else if (type == 0x03)
                         Send(Rpc(message));
                     else if (type == 0x06)
@@ -116,6 +116,11 @@ class Session
             stream.Write(data, offset, length);
             offset += length;
         } while (offset < data.Length);
+    }
+
+    static string SeparateNumbers(string sql)
+    {
+        return NumberThenWord.Replace(sql, m => m.Groups[1].Success ? m.Value + " " : m.Value);
     }
 
     static int Headers(byte[] message)
@@ -190,7 +195,7 @@ class Session
             var arguments = names.Select((n, i) => n + " => $" + (i + 1));
             return Execute("SELECT * FROM " + name + "(" + string.Join(", ", arguments) + ")", values, true);
         }
-        var statement = NumberThenWord.Replace((string)values[0], m => m.Groups[1].Success ? m.Value + " " : m.Value);
+        var statement = SeparateNumbers((string)values[0]);
         var used = new List<object>();
         statement = ParameterName.Replace(statement, m =>
         {
@@ -250,8 +255,6 @@ class Session
     // Runs SQL on PostgreSQL and answers with its result sets, or with its error as an ERROR token.
     byte[] Execute(string sql, List<object> values, bool rpc)
     {
-        if (!rpc)
-            sql = NumberThenWord.Replace(sql, m => m.Groups[1].Success ? m.Value + " " : m.Value);
         try
         {
             using (var cmd = new NpgsqlCommand(sql, pg))
