@@ -500,6 +500,8 @@ public class Functions
 
         bmp.Save(path + imageName, System.Drawing.Imaging.ImageFormat.Jpeg);
         imgPhoto.Save(path + "/BigThumb/" + imageName, System.Drawing.Imaging.ImageFormat.Jpeg);
+        graph.Dispose();
+        bmp.Dispose();
         imgPhoto.Dispose();
     }
 
@@ -519,6 +521,8 @@ public class Functions
         graph.DrawImage(imgPhoto, rect);
 
         bmp.Save(path + "/BigThumb/" + imageName, System.Drawing.Imaging.ImageFormat.Jpeg);
+        graph.Dispose();
+        bmp.Dispose();
 
         bmp = new System.Drawing.Bitmap(100, 100);
         graph = Graphics.FromImage(bmp);
@@ -531,6 +535,8 @@ public class Functions
         graph.DrawImage(imgPhoto, rect);
 
         bmp.Save(path + imageName, System.Drawing.Imaging.ImageFormat.Jpeg);
+        graph.Dispose();
+        bmp.Dispose();
         imgPhoto.Dispose();
     }
 
@@ -552,6 +558,8 @@ public class Functions
             graph.DrawImage(imgPhoto, rect);
 
             bmp.Save(path + "/BigThumb/" + imageName, System.Drawing.Imaging.ImageFormat.Jpeg);
+            graph.Dispose();
+            bmp.Dispose();
 
             bmp = new Bitmap(smallWidth, imgPhoto.Height * smallWidth / imgPhoto.Width);
             graph = Graphics.FromImage(bmp);
@@ -613,6 +621,8 @@ public class Functions
             graph.DrawImage(imgPhoto, rect);
 
             bmp.Save(path + "/BigThumb/" + imageName, System.Drawing.Imaging.ImageFormat.Jpeg);
+            graph.Dispose();
+            bmp.Dispose();
 
             bmp = new Bitmap(100, 100);
             graph = Graphics.FromImage(bmp);
@@ -1504,12 +1514,13 @@ public class Functions
     }
     //end of video libary
 
-    public void UpdateAdminPass(string A_Password)
+    public void UpdateAdminPass(string A_ID, string A_Password)
     {
-        SqlCommand cmd = new SqlCommand("update tbl_Admins set A_Password=@A_Password", conn);
+        SqlCommand cmd = new SqlCommand("update tbl_Admins set A_Password=@A_Password where A_ID=@A_ID", conn);
         cmd.CommandType = CommandType.Text;
 
         cmd.Parameters.AddWithValue("@A_Password", A_Password);
+        cmd.Parameters.AddWithValue("@A_ID", A_ID);
         conn.Open();
         cmd.ExecuteNonQuery();
         conn.Close();
